@@ -26,7 +26,7 @@ public class CarSelection : MonoBehaviour
 
     public virtual void Start()
     {
-        color = 0;
+        color = PlayerPrefs.GetInt("SelectedColor", 0);
         // The saved value is used directly as an index, so it must be within colorTexture's range.
         carBody.mainTexture =
             colorTexture[PlayerPrefs.GetInt("SelectedColor", 0)];

@@ -343,7 +343,7 @@ public class GameGUI : MonoBehaviour
         GUI.DrawTexture(new Rect(Screen.width * 0.27f,Screen.height * 0.2f, Screen.width * 0.46f, Screen.width * 0.2f), pauseText);
 
         GUI.DrawTexture(new Rect(Screen.width * 0.15f, Screen.height * 0.55f, Screen.width * 0.2f, Screen.width * 0.1f), resumeTexture);
-        if(GUI.Button(new Rect(Screen.width * 0.15f, Screen.height * 0.5f, Screen.width * 0.2f, Screen.width * 0.1f), string.Empty, emptyStyle)){
+        if(GUI.Button(new Rect(Screen.width * 0.15f, Screen.height * 0.55f, Screen.width * 0.2f, Screen.width * 0.1f), string.Empty, emptyStyle)){
             isPause = !isPause;
             Time.timeScale = 1;
             AudioListener.pause = false;
@@ -404,8 +404,8 @@ public class GameGUI : MonoBehaviour
                     // startGameTime holds the remaining time here. For example, 40.7 s left gives
                     // (int)139.3 = 139.
                     timeOfGameFinish = (int)(180 - startGameTime);
-                    // Best Time is replaced only when the new value is greater.
-                    if(PlayerPrefs.GetInt("Best Time", 0) < timeOfGameFinish)
+                    // Best Time is replaced when the new time is shorter, or when none is kept yet.
+                    if(PlayerPrefs.GetInt("Best Time", 0) == 0 || PlayerPrefs.GetInt("Best Time", 0) > timeOfGameFinish)
                         PlayerPrefs.SetInt("Best Time", timeOfGameFinish);
                         // This runs on every final-lap finish. The if above guards only the
                         // SetInt.
@@ -452,7 +452,7 @@ public class GameGUI : MonoBehaviour
     {
         GUI.DrawTexture(new Rect(Screen.width * 0.2f, Screen.height * 0.2f, Screen.width * 0.6f, Screen.height * 0.6f), summaryTexture);
         GUI.DrawTexture(new Rect(Screen.width * 0.27f, Screen.height * 0.68f, Screen.width * 0.19f, Screen.height * 0.11f), menuTexture);
-        if(GUI.Button(new Rect(Screen.width * 0.27f, Screen.height * 0.68f, Screen.width * 0.19f, Screen.height * 0.13f), string.Empty, emptyStyle)){
+        if(GUI.Button(new Rect(Screen.width * 0.27f, Screen.height * 0.68f, Screen.width * 0.19f, Screen.height * 0.11f), string.Empty, emptyStyle)){
             Time.timeScale = 1;
             AudioListener.pause = false;
             Application.LoadLevelAsync(1);
