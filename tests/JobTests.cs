@@ -101,6 +101,7 @@ public class JobTests
         var output = Play(Racing + "drive 5 0\nwait 89.5\nshow\nwait 3\nshow");
         InOrder(output, "draw overTexture 448 180 384 192", "draw summaryTexture", "label Your Drift : 4");
         Assert.Matches("label Best : 44[45]\n$", output);
+        Assert.DoesNotContain("Your Time", output);
     }
 
     [Fact]
