@@ -97,7 +97,7 @@ public class CarSelection : MonoBehaviour
                 Screen.width * .87F, 0F, Screen.width *
                 .13F, Screen.height * .1F), continueTexture);
         if (GUI.Button(new Rect(Screen.width * .87F, 0, Screen.width * .13F,
-                    Screen.height * .1F), string.Empty, emptyStyle))
+                    Screen.height * .1F), string.Empty, emptyStyle) && !showLoading)
             StartCoroutine(startRace());
         GUI.DrawTexture(
             new Rect(0F, 0, Screen.width * .13F, Screen.height * .1F),

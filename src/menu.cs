@@ -47,7 +47,8 @@ public class menu : MonoBehaviour
         {
             // Heights come from Screen.width so buttons keep their shape on any screen. For
             // example, 1280 wide gives about 154×102 px.
-            if (GUI.Button(new Rect(Screen.width * 0.84f, Screen.height * 0.28f, Screen.width * 0.12f, Screen.width * 0.08f), string.Empty, this.hoverStyle))
+            // Once loading has begun, a second tap starts no second load.
+            if (GUI.Button(new Rect(Screen.width * 0.84f, Screen.height * 0.28f, Screen.width * 0.12f, Screen.width * 0.08f), string.Empty, this.hoverStyle) && !this.showLoading)
             {
                 this.showLoading = true;
                 StartCoroutine(LoadCarSelection());
