@@ -14,7 +14,7 @@ public class CarSelection : MonoBehaviour
     public Texture loadingTextTexture;
     public Texture continueTexture;
     public Texture backTexture;
-    private int rotateLoading = default(int);
+    private int rotateLoading;
     private bool showLoading;
     public Material carBody;
     public int color = 0;

@@ -165,10 +165,9 @@ public class GameGUI : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        bool br = true;
         // The HUD is hidden while the intro animation plays. Skipping moves the countdown start to
         // now instead of waiting for the 17 s mark.
-        if((animationCamera.animation.isPlaying == br) == true){
+        if(animationCamera.animation.isPlaying == true){
             GUI.DrawTexture(new Rect(Screen.width * 0.85f,Screen.height * 0.8f, Screen.width*0.15f, Screen.width*0.075f), skipTexture);
             if(GUI.Button(new Rect(Screen.width * 0.85f,Screen.height * 0.8f, Screen.width*0.15f, Screen.width*0.075f), string.Empty, emptyStyle)){
                 animationCamera.animation.Stop();
