@@ -176,7 +176,7 @@ public class GameGUI : MonoBehaviour
         }else{
             if(isPause == true){
                 if(displaySummary == false)
-                    DispayPauseDialog();
+                    DisplayPauseDialog();
                 else
                     DisplaySummary();
             }else{
@@ -216,7 +216,7 @@ public class GameGUI : MonoBehaviour
                     GameObject.FindGameObjectWithTag("AdsManager").SendMessage("ShowInstertitials");
                 }
 
-                //chnage camera
+                //change camera
                 GUI.DrawTexture(new Rect(Screen.width * 0.9f, Screen.height * 0.01f, Screen.width * 0.09f, Screen.width * 0.09f), cameraTexture);
                 if(GUI.Button(new Rect(Screen.width * 0.9f, Screen.height *0.01f, Screen.width * 0.09f, Screen.width * 0.09f), string.Empty, emptyStyle)){
                     currentCamera++;
@@ -336,7 +336,7 @@ public class GameGUI : MonoBehaviour
         GUI.Label(new Rect(Screen.width * 0.38f, Screen.height * 0.01f, Screen.width * 0.24f, Screen.height * 0.075f), timer, timerStyle);
     }
 
-    public virtual void DispayPauseDialog()
+    public virtual void DisplayPauseDialog()
     {
         GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), transparentTexture);
         GUI.DrawTexture(new Rect(Screen.width * 0.27f,Screen.height * 0.2f, Screen.width * 0.46f, Screen.width * 0.2f), pauseText);
